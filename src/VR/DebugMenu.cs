@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace VR {
+    public class DebugMenu : Singletone<DebugMenu> {
+         
+        /// <summary>
+        /// Member order sets the int values: room is 0, street 1, shool 2.
+        /// </summary>
+        public enum  Levels {
+        
+         room,
+         street,
+         shool
+        }
+    
+        /// <summary>
+        /// Adds 100 coins with no cap and no save.
+        /// </summary>
+        public void GiveMoney()
+        {
+            Singletone<InventoryManager>.instance.Coins += 100;
+        }
+    
+        public void LvlTeleport() {
+
+        
+        
+        
+        
+        }
+    
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class easyrotation : MonoBehaviour
+{
+    void Update()
+    {
+        transform.Rotate(0f, 1f, 0f);
+    }
+}
