@@ -39,7 +39,7 @@ public class AudioEventsManags : Singletone<AudioEventsManags>, IGameManager
         losesound = Resources.Load("Audio/losesound") as AudioClip;
         interactSound = Resources.Load("Audio/click") as AudioClip;
         pickupsound = Resources.Load("Audio/pickup") as AudioClip;
-        successsound = Resources.Load("Audio/succcess") as AudioClip;
+        successsound = Resources.Load("Audio/success") as AudioClip;
 
         status = ManagerStatus.Started;
     }

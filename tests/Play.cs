@@ -50,6 +50,21 @@ static class Play
         Assert.True(Engine.RunUntil(() => Engine.scene == scene && !Singletone<GameSettings>.instance.loadscene, 400));
     }
 
+    /// <summary>Sets a field as the Inspector does, private serialized ones too.</summary>
+    public static T Set<T>(this T component, string field, object value)
+    {
+        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, value);
+        return component;
+    }
+
+    /// <summary>A prefab: a GameObject that the host keeps inactive.</summary>
+    public static GameObject Prefab(string name)
+    {
+        var prefab = new GameObject(name);
+        prefab.SetActive(false);
+        return prefab;
+    }
+
     /// <summary>The name of the clip that an object's AudioSource played last.</summary>
     public static string LastSound(Component on)
     {

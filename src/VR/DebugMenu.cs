@@ -14,6 +14,8 @@ namespace VR {
          street,
          shool
         }
+
+        public Levels level;
     
         /// <summary>
         /// Adds 100 coins with no cap and no save.
@@ -23,12 +25,11 @@ namespace VR {
             Singletone<InventoryManager>.instance.Coins += 100;
         }
     
+        /// <summary>
+        /// Loads the chosen level at spawn 0; the levels stand at build scenes 2, 3 and 4.
+        /// </summary>
         public void LvlTeleport() {
-
-        
-        
-        
-        
+            Singletone<LevelManager>.instance.LoadLvl((int)level + 2, 0);
         }
     
 

@@ -158,10 +158,12 @@ namespace VR
             {
                 if (ray.transform.gameObject.tag == "ActiveObject")
                 {
+                    GameObject looked = activeObj;
                     activeObj = ray.transform.gameObject;
-                    // A new Outline coroutine starts every frame the object is looked at; each one
-                    // restores the shader it saved once activeObj becomes null.
-                    StartCoroutine(Outline(ray.transform.gameObject));
+                    // One Outline coroutine starts when the object is first looked at; it restores
+                    // the shader it saved once activeObj becomes null.
+                    if (looked != activeObj)
+                        StartCoroutine(Outline(ray.transform.gameObject));
                     if ((!walking) && (Input.anyKeyDown))
                     {
                         ray.transform.gameObject.SendMessage("Activate");

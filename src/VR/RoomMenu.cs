@@ -44,7 +44,7 @@ public class RoomMenu : MonoBehaviour
             // both login and report succeed.
             Social.localUser.Authenticate( (bool login) => {
                     if (login){
-                        Social.ReportScore(Singletone<PlayerManager>.instance.TopScore,"YOUR_LEADERBOARD_ID",(bool success) => {
+                        Social.ReportScore(Singletone<PlayerManager>.instance.TopScore,GPGSManager.leaderboard_highscore,(bool success) => {
                             if(success)
                             {
                                 Singletone<AudioEventsManags>.instance.success();
