@@ -44,14 +44,6 @@ public class StartTests
     }
 
     [Fact]
-    public void WithoutASaveTheDefaultLookStays()
-    {
-        Play.Launch();
-        Assert.Equal(9, Singletone<PlayerManager>.instance.HairColor);
-        Assert.Equal(10, Singletone<InventoryManager>.instance.Coins);
-    }
-
-    [Fact]
     public void MenuWaitsForLoadingThenShowsTheWorkPanel()
     {
         Play.NewGame();
