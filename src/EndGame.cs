@@ -35,9 +35,9 @@ public class EndGame : MonoBehaviour
             // A 130 degree field of view allows up to 65 degrees either side of forward.
             if(angle < fieldofViewAngle *0.5f ) {
                     RaycastHit hit;
-                    // The ray starts half a unit up and reaches 4 units. Any hit counts, not only
-                    // the player.
-                    if (Physics.Raycast(transform.position + transform.up/2, directionToTarget.normalized,out hit, 4.0f)) {
+                    // The ray starts half a unit up and reaches 4 units; the first hit must be the
+                    // player, so walls and other colliders block the sight.
+                    if (Physics.Raycast(transform.position + transform.up/2, directionToTarget.normalized,out hit, 4.0f) && hit.collider.gameObject.tag == "Player") {
                         persolanstsighting = player.transform;
                         
                         ai.target = persolanstsighting;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TemplateManager : Singletone<PlayerManager>, IGameManager
+public class TemplateManager : Singletone<TemplateManager>, IGameManager
 {
     public ManagerStatus status { get; private set; }
 

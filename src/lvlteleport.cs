@@ -6,14 +6,14 @@ public class lvlteleport : MonoBehaviour
     public int spawnNum;
   
     /// <summary>
-    /// Only the LoadLvl call is guarded by the tag check; the save below runs for any collider
-    /// entering.
+    /// Only the player entering loads the level and saves.
     /// </summary>
     private void OnTriggerEnter(Collider other) {
         if(other.gameObject.tag == "Player") 
-         
+        {
 
         Singletone<LevelManager>.instance.LoadLvl(sceneNum, spawnNum);
         Singletone<SaveLoadManager>.instance.SaveCharacter();
+        }
     }
 }

@@ -17,7 +17,7 @@ public class opendoor : MonoBehaviour
     {
         curState = anim.GetBool("open");
         anim.SetBool("open",true);
-        audio.Play();
+        if (!curState) audio.Play();
     }
     /// <summary>
     /// Closes the door when anything leaves the trigger, and plays the sound only if the door was

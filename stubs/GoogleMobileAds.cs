@@ -28,11 +28,15 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<Reward> OnAdRewarded;
 
-        public void LoadAd(AdRequest request, string adUnitId) => Engine.nextFrame.Add(() =>
+        public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        });
+            Debug.Log("Rewarded video " + adUnitId + " requested");
+            Engine.nextFrame.Add(() =>
+            {
+                loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            });
+        }
 
         public void Show()
         {
@@ -53,5 +57,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => Engine.nextFrame.Add(() => OnAdLoaded?.Invoke(this, EventArgs.Empty));
 
         public void Show() => Debug.Log("Interstitial " + adUnitId + " shown");
+
+        public void Destroy() => OnAdLoaded = null;
     }
 }

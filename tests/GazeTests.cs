@@ -84,10 +84,18 @@ public class GazeTests
         Engine.Frame();
         Assert.True(door.GetComponent<Animator>().GetBool("open"));
         Assert.Equal(3, sounds.GetComponent<AudioSource>().played.FindAll(c => c.name == "click").Count);
-        Input.anyKey = false;
-        door.transform.position = new Vector3(5, 1.6f, 1);
+        Input.anyKey = Input.anyKeyDown = false;
+        var drawer = new GameObject("drawer") { tag = "ActiveObject" };
+        drawer.transform.position = new Vector3(0, 1.6f, 0.3f);
+        drawer.transform.localScale = new Vector3(1, 1, 0.1f);
+        drawer.AddComponent<Collider>();
+        Renderer drawerLook = drawer.AddComponent<Renderer>();
+        drawerLook.materials = new[] { new Material(Shader.Find("Standard")) };
         Engine.Frame();
-        Assert.Equal("Standard", look.materials[0].shader.name);
+        Assert.Equal(("Standard", "Mobile/VertexLit"), (look.materials[0].shader.name, drawerLook.materials[0].shader.name));
+        drawer.transform.position = door.transform.position = new Vector3(5, 1.6f, 1);
+        Engine.Frame();
+        Assert.Equal(("Standard", "Standard"), (look.materials[0].shader.name, drawerLook.materials[0].shader.name));
 
         player.transform.position = new Vector3(0, 5, 0);
         player.rigid.velocity = new Vector3();
@@ -167,9 +175,13 @@ public class GazeTests
         menu.SendMessage("OnTriggerEnter", ball);
         Assert.Equal(0.01f, menu.transform.localScale.x, 4);
         menu.SendMessage("OnTriggerEnter", player);
-        Assert.Equal(0.11f, menu.transform.localScale.x, 4);
+        Engine.RunFrames(3);
         menu.SendMessage("OnTriggerExit", ball);
+        Engine.RunFrames(15);
         Assert.Equal(0.01f, menu.transform.localScale.x, 4);
+        menu.SendMessage("OnTriggerEnter", player);
+        Engine.RunFrames(15);
+        Assert.Equal(1f, menu.transform.localScale.x, 1);
     }
 
     [Fact]

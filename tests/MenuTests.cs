@@ -66,6 +66,9 @@ public class MenuTests
         Engine.Frame();
         banner.ShowRewardVideo();
         Assert.Equal(12, PlayerPrefs.GetInt("Money"));
+        Engine.Frame();
+        banner.ShowRewardVideo();
+        Assert.Equal(4, Play.log.ToString().Split("Rewarded video YOUR_REWARDED_AD_UNIT_ID requested").Length - 1);
     }
 
     [Fact]

@@ -101,6 +101,13 @@ public class NightTests
         sight.SendMessage("OnTriggerStay", player);
         Assert.Equal("waypoint", ai.target.name);
         player.transform.position = new Vector3(0, 0, -17);
+        var wall = new GameObject("wall");
+        wall.transform.position = new Vector3(0, 0, -18.5f);
+        wall.transform.localScale = new Vector3(2, 2, 0.2f);
+        wall.AddComponent<Collider>();
+        sight.SendMessage("OnTriggerStay", player);
+        Assert.Equal("waypoint", ai.target.name);
+        wall.SetActive(false);
         sight.SendMessage("OnTriggerStay", player);
         Assert.Same(player.transform, ai.target);
         Assert.Equal(3, Engine.scene);

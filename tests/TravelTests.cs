@@ -47,7 +47,7 @@ public class TravelTests
         teleport.spawnNum = 2;
         PlayerPrefs.DeleteAll();
         teleport.gameObject.SendMessage("OnTriggerEnter", new GameObject("ball").AddComponent<Collider>());
-        Assert.True(PlayerPrefs.HasKey("Money"));
+        Assert.False(PlayerPrefs.HasKey("Money"));
         Assert.False(Singletone<GameSettings>.instance.loadscene);
         teleport.gameObject.SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("Player").GetComponent<Collider>());
         Arrives(3, 2);

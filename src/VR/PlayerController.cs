@@ -161,7 +161,7 @@ namespace VR
                     GameObject looked = activeObj;
                     activeObj = ray.transform.gameObject;
                     // One Outline coroutine starts when the object is first looked at; it restores
-                    // the shader it saved once activeObj becomes null.
+                    // the shader it saved once activeObj is no longer that object.
                     if (looked != activeObj)
                         StartCoroutine(Outline(ray.transform.gameObject));
                     if ((!walking) && (Input.anyKeyDown))
@@ -266,9 +266,9 @@ namespace VR
             Shader old;
             old = hit.GetComponent<Renderer>().materials[0].shader;
 
-            while (activeObj != null)
+            while (activeObj == hit)
             {
-                // The highlight shader is set again every frame while anything is looked at.
+                // The highlight shader is set again every frame while this object is looked at.
                 hit.GetComponent<Renderer>().materials[0].shader = Shader.Find("Mobile/VertexLit");
                 yield return null;
             }

@@ -30,20 +30,19 @@ namespace VR
         void OnTriggerExit(Collider other)
         {
             Debug.Log("Exit");
-            // Fires for any collider leaving, not only the player.
+            // Fires for any collider leaving, not only the player; a growing menu stops growing.
+            StopAllCoroutines();
             StartCoroutine(Hide());
         }
 
         IEnumerator Show()
         {
-            // This adds 0.1 only once per entry, because the coroutine ends after a single frame.
-            // Starting from 0.01 a float never equals exactly 1.
-            gameObject.transform.localScale += new Vector3(0.1f, 0.1f, 0.1f);
-            if (gameObject.transform.localScale.x == 1)
+            // Adds 0.1 each frame until full size; from 0.01 it ends at about 1.01.
+            while (gameObject.transform.localScale.x < 1)
             {
-                yield break;
+                gameObject.transform.localScale += new Vector3(0.1f, 0.1f, 0.1f);
+                yield return null;
             }
-            yield return null;
         }
 
         IEnumerator Hide()

@@ -24,8 +24,8 @@ namespace VR
         void Awake()
         {
             LoadvideoAD();
-            // The reward handler is added once here; LoadvideoAD adds load and close handlers
-            // again on every call, so they pile up after each reload.
+            // The reward handler is added once here; LoadvideoAD removes its load and close
+            // handlers before adding them, so each stays added once across reloads.
             rewardAD.OnAdRewarded += RewardAD_OnAdRewarded;
         }
 
@@ -36,9 +36,12 @@ namespace VR
             AdRequest request = new AdRequest.Builder().Build();
             rewardAD.LoadAd(request, rewardad);
 
+            rewardAD.OnAdLoaded -= RewardAD_OnAdLoaded;
             rewardAD.OnAdLoaded += RewardAD_OnAdLoaded;
+            rewardAD.OnAdFailedToLoad -= RewardAD_OnAdFailedToLoad;
             rewardAD.OnAdFailedToLoad += RewardAD_OnAdFailedToLoad;
 
+            rewardAD.OnAdClosed -= RewardAD_OnAdClosed;
             rewardAD.OnAdClosed += RewardAD_OnAdClosed;
         }
 
@@ -72,10 +75,12 @@ namespace VR
 
         #region AD
         /// <summary>
-        /// Each call creates a new interstitial; Ad_OnAdLoaded shows it the moment it loads.
+        /// Each call destroys the previous interstitial and creates a new one; Ad_OnAdLoaded shows it
+        /// the moment it loads.
         /// </summary>
         public void LoadIntersitialAD()
         {
+            if (ad != null) ad.Destroy();
             ad = new InterstitialAd(startad);
             AdRequest request = new AdRequest.Builder().Build();
             ad.LoadAd(request);

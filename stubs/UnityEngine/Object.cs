@@ -137,6 +137,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
     public enum Space { World, Self }
