@@ -84,7 +84,7 @@ public class GazeTests
         Engine.Frame();
         Assert.True(door.GetComponent<Animator>().GetBool("open"));
         Assert.Equal(3, sounds.GetComponent<AudioSource>().played.FindAll(c => c.name == "click").Count);
-        Input.anyKey = Input.anyKeyDown = false;
+        Input.anyKey = false;
         var drawer = new GameObject("drawer") { tag = "ActiveObject" };
         drawer.transform.position = new Vector3(0, 1.6f, 0.3f);
         drawer.transform.localScale = new Vector3(1, 1, 0.1f);
