@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using VR;
 using Xunit;
 
-// Jobs 19 to 22, 24 and 26: gaze control, head and crosshair, the door, the world menu, the FPS counter, props' triggers.
+// Gaze control, head and crosshair, the door, the world menu, the FPS counter, props' triggers.
 public class GazeTests
 {
     /// <summary>The player as the levels hold him: a body on the ground, a head with the camera and the crosshair.</summary>

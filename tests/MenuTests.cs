@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using VR;
 using Xunit;
 
-// Jobs 3 to 8: starting the game and loading levels, the loading screen, ads, purchases, Play Games, exit.
+// Starting the game and loading levels, the loading screen, ads, purchases, Play Games, exit.
 public class MenuTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityStandardAssets.Characters.ThirdPerson;
 using Xunit;
 
-// Jobs 16, 17, 18 and 23: night mode, fruit, the chaser and the moving props.
+// Night mode, fruit, the chaser and the moving props.
 public class NightTests
 {
     /// <summary>The street as it holds the game: the player, the chaser, night-disabled lights, fruit spawn points and prefabs.</summary>

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using VR;
 using Xunit;
 
-// Jobs 12, 13, 14 and 27: dressing the character, eye cycling, the room menu and the sounds.
+// Dressing the character, eye cycling, the room menu and the sounds.
 public class RoomTests
 {
     static readonly string[] groups = { "Long", "Short", "Tail", "bobTail", "Sailor", "GymClothes", "Sweater", "Glasses", "FoxsEar",

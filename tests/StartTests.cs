@@ -4,7 +4,7 @@ using UnityEngine;
 using VR;
 using Xunit;
 
-// Jobs 1 and 2: start-up of the managers and the start menu.
+// Start-up of the managers and the start menu.
 public class StartTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using VR;
 using Xunit;
 
-// Jobs 9, 10, 11, 15 and 25: travel, saving, the HUD, the street pass and the debug menu.
+// Travel, saving, the HUD, the street pass and the debug menu.
 public class TravelTests
 {
     /// <summary>A level as scenes 2 to 4 hold it: the HUD, the player and three spawn points.</summary>
