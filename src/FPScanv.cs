@@ -28,7 +28,6 @@ public class FPScanv : MonoBehaviour
             timeA = Time.timeSinceLevelLoad;
             fps = 0;
         }
-        string LF = lastFPS.ToString();
-        text.text = LF + " FPS";
+        text.text = lastFPS + " FPS";
     }
 }
