@@ -8,9 +8,9 @@ public class EndGame : MonoBehaviour
     public AICharacterControl ai;
     
    
-    private Transform navmesh; 
+    private Transform originalTarget; 
     public bool playerinsight;
-    public Transform persolanstsighting;
+    public Transform personalLastSighting;
     public float fieldofViewAngle = 130f;
     /// <summary>
     /// The original target is kept so it can be restored when the player leaves the trigger.
@@ -18,7 +18,7 @@ public class EndGame : MonoBehaviour
     void Awake()
     {
         ai = GetComponentInParent<AICharacterControl>();
-        navmesh = ai.target;
+        originalTarget = ai.target;
         player = GameObject.FindGameObjectWithTag("Player");
 
     }
@@ -38,9 +38,9 @@ public class EndGame : MonoBehaviour
                     // The ray starts half a unit up and reaches 4 units; the first hit must be the
                     // player, so walls and other colliders block the sight.
                     if (Physics.Raycast(transform.position + transform.up/2, directionToTarget.normalized,out hit, 4.0f) && hit.collider.gameObject.tag == "Player") {
-                        persolanstsighting = player.transform;
+                        personalLastSighting = player.transform;
                         
-                        ai.target = persolanstsighting;
+                        ai.target = personalLastSighting;
                         playerinsight = true;
                         // Within 1 unit the player is caught, which loads level 2 at spawn 0.
                         if(Vector3.Distance(transform.position, player.transform.position) < 1.0f)
@@ -55,7 +55,7 @@ public class EndGame : MonoBehaviour
     }
     public void OnTriggerExit(Collider other) {
         if(other.gameObject.tag == "Player") {
-            ai.target = navmesh;
+            ai.target = originalTarget;
         }
     }
 }

@@ -30,9 +30,9 @@ public class GPGSManager : Singletone<GPGSManager>, IGameManager
         });
     }
 
-    private void OnConnectionResponse(bool autorizated)
+    private void OnConnectionResponse(bool authorized)
     {
-        auth = autorizated;
+        auth = authorized;
     }
 
     public void ShowLeaderBoard()

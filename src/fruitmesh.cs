@@ -16,14 +16,14 @@ public class fruitmesh : MonoBehaviour
 
     void Update()
     {
-      SetRandomPosition();
+      StepBackAndForth();
         
     }
 	/// <summary>
 	/// Steps 0.25 units per frame along X or Z. A forward step needs x &lt;= x1 and z &lt;= z1, a
 	/// back step needs x &gt;= x2 and z &gt;= z2, and failing either test flips the direction.
 	/// </summary>
-	void SetRandomPosition()
+	void StepBackAndForth()
 	{
 		
 		

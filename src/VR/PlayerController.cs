@@ -95,7 +95,7 @@ namespace VR
             // means over about 60 degrees apart, measured against the head's reversed forward.
             if (Vector3.Dot(transform.forward, -Head.transform.forward) < 0.5f)
             {
-                SyncronizeBody();
+                SynchronizeBody();
             }
         }
 
@@ -114,7 +114,7 @@ namespace VR
                 EventSystem.current.SetSelectedGameObject(null);
                 if (Input.anyKey)
                 {
-                    SyncronizeBody();
+                    SynchronizeBody();
                     Walk();
                 }
             }
@@ -141,7 +141,7 @@ namespace VR
                 }
                 else if (Input.anyKey)
                 {
-                    SyncronizeBody();
+                    SynchronizeBody();
                     Walk();
                 }
             }
@@ -188,11 +188,11 @@ namespace VR
             anim.SetBool("running", false);
             anim_string = "walking";
             // The model faces backwards, so forward motion uses -transform.forward; the 180 degree
-            // offsets in SyncronizeBody follow the same rule.
+            // offsets in SynchronizeBody follow the same rule.
             rigid.velocity = transform.forward * WalkSpeed * -1;
         }
 
-        void SyncronizeBody()
+        void SynchronizeBody()
         {
             // Body yaw eases toward the head yaw plus 180, then the head eases back toward the
             // body, so the pair converge. At 60 fps each step covers about a third of the gap.

@@ -9,7 +9,7 @@ namespace VR
     {
         public Quaternion pc_mov;
         public Gyroscope gyro;
-        private float Headangl;
+        private float headAngle;
         public bool vr;
         public Animator anim;
 
@@ -43,12 +43,12 @@ namespace VR
                 gyro.enabled = true;
                 // Tilt applied after the gyro attitude: 90 on gyroscope devices, 180 in the mouse
                 // fallback.
-                Headangl = 90;
+                headAngle = 90;
                 vr = true;
             }
             else
             {   
-                Headangl = 180;
+                headAngle = 180;
                 vr = false;
             }
         }
@@ -56,11 +56,11 @@ namespace VR
         void ApplyGyroRotation()
         {
             transform.rotation = Input.gyro.attitude;
-            // The gyro attitude is turned 180 about its local Z, then pitched by Headangl and
+            // The gyro attitude is turned 180 about its local Z, then pitched by headAngle and
             // turned 180 about world Y to become a head rotation. Reordering these rotations gives
             // a different result.
             transform.Rotate(0f, 0f, 180f, Space.Self);
-            transform.Rotate(Headangl, 180f, 0f, Space.World);
+            transform.Rotate(headAngle, 180f, 0f, Space.World);
         }
 
         void ApplyHandRotation()
